@@ -75,8 +75,7 @@ public class Rocket : MonoBehaviour {
         }
     
         void LoadNextScene() {
-        // This always loads scene index 1, whichever level is current.
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         
         
     }
