@@ -98,7 +98,7 @@ public class Rocket : MonoBehaviour {
     
     private void ApplyThrusting() {
         
-        rigidbody.AddRelativeForce(Vector3.up *mainThrust);
+        rigidbody.AddRelativeForce(Vector3.up *mainThrust * Time.deltaTime);
         // The engine clip is only started when nothing is playing, so holding Space does not
         // restart or stack it every frame.
         if (!audioSource.isPlaying) {

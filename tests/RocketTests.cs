@@ -26,9 +26,11 @@ public class RocketTests {
     [Fact]
     public void SpaceThrustsWithSoundAndParticlesUntilReleased() {
         var particles = Field<ParticleSystem>("mainEnginerParticle");
+        Time.deltaTime /= 2;
         Frame(rocket, "Space");
         Frame(rocket, "Space");
-        Assert.Equal(200f, body.force.y);
+        Time.deltaTime *= 2;
+        Assert.Equal(2f, body.force.y);
         Assert.Same(Field<AudioClip>("Engine"), sound.playing);
         Assert.True(particles.isPlaying);
         Frame(rocket, "-");
@@ -48,7 +50,7 @@ public class RocketTests {
     public void FriendlyContactLandsAndFliesOn() {
         Frame(rocket, "hit:Friendly");
         Frame(rocket, "Space");
-        Assert.Equal(100f, body.force.y);
+        Assert.Equal(2f, body.force.y);
     }
 
     [Theory]
